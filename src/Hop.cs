@@ -28,8 +28,7 @@ public class Hop : MonoBehaviour {
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         } else if(vec.y == 1) {
             Vector2 v = GetComponent<Rigidbody2D>().velocity;
-            v = new Vector2(v.x,GetComponent<Rigidbody2D>().velocity.y);
-            v.y = v.y * 0f;
+            v.y = 0f;
             GetComponent<Rigidbody2D>().velocity = v;
         }      
     }
@@ -40,16 +39,15 @@ public class Hop : MonoBehaviour {
             // Bounces only when moving down or still, so rising through a platform doesn't
             // relaunch.
             case "Floor": {
-                if((GetComponent<Rigidbody2D>().velocity.y <= 0)){
+                if(GetComponent<Rigidbody2D>().velocity.y <= 0){
                     Vector2 v = GetComponent<Rigidbody2D>().velocity;
-                    v = new Vector2(v.x,GetComponent<Rigidbody2D>().velocity.y);
                     v.y = jumpPower;
                     GetComponent<Rigidbody2D>().velocity = v;
                     // Only sources named HopSound play here.
                     GetComponentsInChildren<AudioSource>().ToList().FindAll(x => x.name == "HopSound").ForEach(x => x.Play());
                 }
                 break;
-            };
+            }
         }
     }
     /// <summary>
@@ -60,15 +58,14 @@ public class Hop : MonoBehaviour {
 
         switch(tag){
             case "Floor": {
-                if((GetComponent<Rigidbody2D>().velocity.y <= 0)){
+                if(GetComponent<Rigidbody2D>().velocity.y <= 0){
                     Vector2 v = GetComponent<Rigidbody2D>().velocity;
-                    v = new Vector2(v.x,GetComponent<Rigidbody2D>().velocity.y);
                     v.y = jumpPower;
                     GetComponent<Rigidbody2D>().velocity = v;
                     GetComponentsInChildren<AudioSource>().ToList().FindAll(x => x.name == "HopSound").ForEach(x => x.Play());
                 }
                 break;
-            };
+            }
         }
     }
 
