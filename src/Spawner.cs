@@ -5,7 +5,7 @@ public class Spawner : MonoBehaviour {
     public GameObject[] obj;
     public float spawnMin = 2f, spawnMax = 4f, freq = 2f, amplit= 1f;
 
-    private float i ;
+    private float elapsed;
     private Vector3 positionA, positionB;
 
     void Start() {
@@ -14,9 +14,9 @@ public class Spawner : MonoBehaviour {
         spawn();
     }
     void Update() {
-        i += Time.deltaTime;
+        elapsed += Time.deltaTime;
         // f=1 gives positionA and f=-1 gives positionB; freq 2 makes one sweep per 0.5 s.
-        float f = amplit * Mathf.Cos(2 * Mathf.PI * freq * i);
+        float f = amplit * Mathf.Cos(2 * Mathf.PI * freq * elapsed);
         transform.position = positionA + (positionB - positionA) * 0.5f * (1 - f); 
     }
 
