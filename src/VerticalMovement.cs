@@ -5,7 +5,7 @@ public class VerticalMovement : MonoBehaviour {
     public float moveSpeed = 2f;
     public bool notSin;
 
-    private float freq = 1f, amplit= 1/4f, i;
+    private float freq = 1f, amplit= 1/4f, elapsed;
     private Vector3 positionA, positionB;
     private bool sinMove = false;
     private Vector3 ogpos ;
@@ -26,11 +26,10 @@ public class VerticalMovement : MonoBehaviour {
             // Rebuilt at the current height, so falling continues while only x sways.
             positionA = new Vector3(ogpos.x,pos.y,pos.z);
             positionB = new Vector3(ogpos.x+2, pos.y, pos.z);
-            i+= Time.deltaTime;
-            float f = amplit * Mathf.Cos(2 * Mathf.PI * freq * i);
+            elapsed += Time.deltaTime;
+            float f = amplit * Mathf.Cos(2 * Mathf.PI * freq * elapsed);
             // x = ogpos.x + 2(1-f); amplit 0.25 sways between 1.5 and 2.5 right of the start.
-            Vector3 vec3 = positionA + (positionB - positionA) * (1-f); 
-            transform.position = vec3;
+            transform.position = positionA + (positionB - positionA) * (1-f);
         }
     }
 }
